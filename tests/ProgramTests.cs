@@ -43,5 +43,6 @@ public class ProgramTests
 
         Assert.Equal(new[] { "01#02#03#Odbor dopravy", "04#05#06#4711", "07#08#09#Odbor výstavby", "" }, output.Split('\n'));
         Assert.Equal("For Souhrn there is no name\na05__.xls\na999__.xls", error);
+        Directory.Delete(folder, true);
     }
 }
