@@ -23,9 +23,10 @@ namespace utvarExtractor
                 while (!streamReader.EndOfStream)
                 {
                     string line = streamReader.ReadLine();
-                    // Empty entries are dropped, so a line with fewer than two non-empty parts
-                    // makes the next indexing throw.
+                    // Empty entries are dropped; a line with fewer than two non-empty parts
+                    // is skipped.
                     string[] lineParts = line.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (lineParts.Length < 2) continue;
                     string p1 = lineParts[0];
                     string p2 = lineParts[1];
                     string inputFileName = string.Format("a{0}{1}__.xls", p1, p2);

@@ -30,7 +30,7 @@ public class ProgramTests
         Book(Path.Combine(folder, "a0102__.xls"), "T010203=Odbor dopravy", "T040506=4711");
         Book(Path.Combine(folder, "a0304__.xls"), "Souhrn", "T070809=Odbor výstavby");
         string list = Path.Combine(folder, "list.txt");
-        File.WriteAllText(list, "01#02\n99#9\n03#04\n0#5\n");
+        File.WriteAllText(list, "01#02\n\n99#9\n03#04\n0#5\n");
 
         ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
         start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "utvarExtractor.dll"));
