@@ -14,7 +14,7 @@ namespace utvarExtractor
         static void Main(string[] args)
         {
             string inputFilePath = args[0];
-            string folder1 = args[1];
+            string folder = args[1];
             Workbook book = new Workbook();
             List<string> NotFound = new List<string>();
             Console.OutputEncoding = Encoding.UTF8;
@@ -30,7 +30,7 @@ namespace utvarExtractor
                     string p1 = lineParts[0];
                     string p2 = lineParts[1];
                     string inputFileName = string.Format("a{0}{1}__.xls", p1, p2);
-                    string inputFullPath = Path.Combine(folder1, inputFileName);
+                    string inputFullPath = Path.Combine(folder, inputFileName);
 
                     if (File.Exists(inputFullPath))
                     {
