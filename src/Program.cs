@@ -48,12 +48,12 @@ namespace utvarExtractor
                             }
                             // The field's value is read from the cell immediately right of the
                             // label.
-                            string tvarLine = sheet.Cells[cell.Row, cell.Column + 1].StringValue;
+                            string utvar = sheet.Cells[cell.Row, cell.Column + 1].StringValue;
 
                             // Sheet names need at least 7 characters; the first is skipped and
                             // three 2-character segments are taken from positions 1, 3 and 5,
                             // otherwise Substring throws.
-                            Console.WriteLine("{0}#{1}#{2}#{3}", sheetName.Substring(1, 2), sheetName.Substring(3, 2), sheetName.Substring(5, 2), tvarLine);
+                            Console.WriteLine("{0}#{1}#{2}#{3}", sheetName.Substring(1, 2), sheetName.Substring(3, 2), sheetName.Substring(5, 2), utvar);
                         }
 
 
