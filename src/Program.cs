@@ -3,9 +3,7 @@ using Aspose.Cells;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
-using System.Xml.Serialization;
 
 namespace utvarExtractor
 {
